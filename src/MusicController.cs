@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MusicController : MonoBehaviour
+{
+
+    void Awake()
+    {
+        // Survives scene loads instead of being destroyed with its scene.
+        DontDestroyOnLoad(transform.gameObject);
+    }
+}
