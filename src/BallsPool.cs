@@ -29,9 +29,9 @@ public class BallsPool : MonoBehaviourSingleton<BallsPool>
 
         if (ballsToSpawn != null)
         {
-            // Count minus free equals active balls; once more than maxBalls are active, null is
-            // returned and callers must handle it.
-            if (MonoBehaviourSingleton<BallsPool>.Instance.balls.Count - ballsToSpawn.Count > MonoBehaviourSingleton<BallsPool>.Instance.maxBalls)
+            // Count minus free equals active balls; once maxBalls are active, null is returned and
+            // callers must handle it.
+            if (MonoBehaviourSingleton<BallsPool>.Instance.balls.Count - ballsToSpawn.Count >= MonoBehaviourSingleton<BallsPool>.Instance.maxBalls)
                 return null;
         }
 
