@@ -176,6 +176,7 @@ public static class Program
         if (editor) d.Add("length " + editor.GetTotalLength().ToString("0.##"));
         var animator = go.GetComponent<Animator>();
         if (animator && animator.GetInteger("Stars") > 0) d.Add("stars " + animator.GetInteger("Stars"));
+        if (animator && animator.GetBool("Slowdown")) d.Add("slowed");
         var blur = go.GetComponent<BlurOptimized>();
         if (blur && blur.enabled) d.Add("blurred");
         var sound = go.GetComponent<AudioSource>();

@@ -7,7 +7,7 @@ namespace GoogleMobileAds.Api
 {
     public enum Gender { Unknown, Male, Female }
 
-    public enum AdPosition { Top, Bottom }
+    public enum AdPosition { Bottom }
 
     public class AdSize
     {

@@ -210,12 +210,11 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
-        public string state;
 
         public static int StringToHash(string name) { return name.GetHashCode(); }
 
-        public void Play(string stateName) { state = stateName; }
-        public void Stop() { state = null; }
+        public void Play(string stateName) { }
+        public void Stop() { }
         public void StopPlayback() { }
         public void SetBool(string name, bool value) { parameters[StringToHash(name)] = value; }
         public void SetInteger(int id, int value) { parameters[id] = value; }
