@@ -164,6 +164,8 @@ public static class Program
         if (textMesh) d.Add("\"" + textMesh.text + "\"");
         var image = go.GetComponent<Image>();
         if (image) d.Add("fill " + image.fillAmount.ToString("0.##"));
+        var levelButton = go.GetComponent<LevelLoadButton>();
+        if (levelButton) d.Add(new[] { levelButton.star1, levelButton.star2, levelButton.star3 }.Count(s => s.gameObject.activeSelf) + " stars");
         var bucket = go.GetComponent<Bucket>();
         if (bucket) d.Add(bucket.IsFull ? "full" : "bucket " + bucket.color);
         var ball = go.GetComponent<Ball>();
