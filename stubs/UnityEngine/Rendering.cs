@@ -96,11 +96,10 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-        public Shader shader;
         public Vector2 mainTextureScale = Vector2.one;
         public Vector2 mainTextureOffset;
 
-        public Material(Shader shader) { this.shader = shader; }
+        public Material(Shader shader) { }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 
