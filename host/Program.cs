@@ -71,6 +71,7 @@ public static class Program
                 case "ball":
                     var ball = BallsPool.AddBall();
                     if (ball) ball.transform.position = new Vector3(Number(w[1]), Number(w[2]));
+                    if (ball && w.Length > 3) ball.GetRigidbody().velocity = new Vector2(Number(w[3]), Number(w[4]));
                     Console.WriteLine(ball ? NameBalls(ball) : "no ball: the pool is full");
                     break;
                 case "enter": Engine.Trigger(Find(w[1]), Find(w[2]), "OnTriggerEnter2D"); break;
@@ -119,7 +120,8 @@ public static class Program
     }
 
     /// <summary>
-    /// A button takes clicks while it and every CanvasGroup above it are interactable.
+    /// A button takes clicks while it and every CanvasGroup above it are interactable and no Canvas
+    /// above it is off.
     /// </summary>
     static bool Interactable(Button button)
     {
@@ -127,6 +129,8 @@ public static class Program
         {
             var group = t.GetComponent<CanvasGroup>();
             if (group && !group.interactable) return false;
+            var canvas = t.GetComponent<Canvas>();
+            if (canvas && !canvas.enabled) return false;
         }
         return button.interactable;
     }
@@ -170,6 +174,7 @@ public static class Program
         if (bucket) d.Add(bucket.IsFull ? "full" : "bucket " + bucket.color);
         var ball = go.GetComponent<Ball>();
         if (ball) d.Add(go.GetComponent<SpriteRenderer>().color + (ball.Stared ? " starred" : "") + " at " + (Vector2)go.transform.position + ", gravity " + ball.GetGravity());
+        if (ball) d.Add("velocity " + ball.GetRigidbody().velocity + (ball.GetRigidbody().collisionDetectionMode == CollisionDetectionMode2D.Continuous ? ", continuous" : ""));
         var particles = go.GetComponent<ParticleSystem>();
         if (particles && particles.isPlaying) d.Add("particles");
         var line = go.GetComponent<LineRenderer>();

@@ -87,10 +87,9 @@ public class JobTests : GameTest
         var particles = Get<ParticleSystem>("ParticlesBlue(Clone)");
         Assert.True(particles.isPlaying);
 
-        Run("up", "frames 1", "ball 0 4");
+        Run("up", "frames 1", "ball 0 4 2 0");
         Assert.False(particles.isPlaying);
         var ball = Get<Ball>("Ball1").GetRigidbody();
-        ball.velocity = new Vector2(2f, 0f);
         Run("hit Ball1 LineBlue(Clone)");
         Assert.Equal(2.1f, ball.velocity.x, 4);
     }
@@ -99,10 +98,9 @@ public class JobTests : GameTest
     public void BallsFadeInDestroyAreasAndComeBackFreshFromThePool()
     {
         Level();
-        Run("ball 0 4");
+        Run("ball 0 4 0 -6");
         var ball = Get<Ball>("Ball1");
         ball.SetGravity(3f);
-        ball.GetRigidbody().velocity = new Vector2(0f, -6f);
         Run("frames 1");
         Assert.Equal(CollisionDetectionMode2D.Continuous, ball.GetRigidbody().collisionDetectionMode);
 
@@ -142,7 +140,7 @@ public class JobTests : GameTest
     public void OrbsRecolourStarSplitFlipTeleportAndDestroyBalls()
     {
         Level();
-        Run("ball 0 4", "enter Ball1 ColorChanger", "ball 0 4", "enter Ball2 ColorChanger");
+        Run("ball 0 4 0 -2", "enter Ball1 ColorChanger", "ball 0 4 1 0", "enter Ball2 ColorChanger");
         var ball = Get<Ball>("Ball1");
         Assert.Equal(Color.red, ball.GetColor());
         Assert.Equal(Blue, Get<Ball>("Ball2").GetColor());
@@ -153,7 +151,6 @@ public class JobTests : GameTest
         Assert.True(ball.GetComponentInChildren<ParticleSystem>().isPlaying);
         Assert.Equal(-1f, ball.GetGravity());
 
-        ball.GetRigidbody().velocity = new Vector2(0f, -2f);
         Run("enter Ball1 Splitter");
         var split = Get<Ball>("Ball3");
         Assert.Equal(Color.red, split.GetColor());
@@ -253,15 +250,14 @@ public class JobTests : GameTest
     public void SlowdownDividesTheTimeScaleAndSurvivesAPause()
     {
         Level();
-        LevelManager.Instance.Slowdown(2f);
-        Get<CameraController>("Main Camera").SlowdownIn();
+        Run("click SlowdownOn");
         Assert.Equal(0.325f, Time.timeScale);
         Assert.True(Get<Animator>("Main Camera").GetBool("Slowdown"));
-        Run("click Pause", "click Resume");
+        Run("click Pause", "click Restart", "click Resume");
+        Assert.Contains("Restart is not interactable", Out);
         Assert.Equal(0.325f, Time.timeScale);
 
-        LevelManager.Instance.UnSlowdown();
-        Get<CameraController>("Main Camera").SlowdownOut();
+        Run("click SlowdownOff");
         Assert.Equal(0.65f, Time.timeScale);
         Assert.False(Get<Animator>("Main Camera").GetBool("Slowdown"));
     }
