@@ -78,6 +78,7 @@ public class AdController : MonoBehaviourSingleton<AdController> {
 
     public void DisallowAD()
     {
+        StopAllCoroutines();
         HideBanner();
         allowAD = false;
         Debug.Log("Ad Controller: Ad Disallowed");

@@ -43,7 +43,7 @@ public class BallsPool : MonoBehaviourSingleton<BallsPool>
             b.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             // A reused ball is placed at the pool's position with no velocity, while a new one
             // starts at the origin.
-            b.transform.localPosition = MonoBehaviourSingleton<BallsPool>.Instance.transform.position;
+            b.transform.position = MonoBehaviourSingleton<BallsPool>.Instance.transform.position;
         }
         else
         {

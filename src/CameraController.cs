@@ -35,12 +35,13 @@ public class CameraController : MonoBehaviour
         anim.enabled = false;
         anim.Stop();
     }
-    void Start()
+    IEnumerator Start()
     {
         anim.enabled = true;
-        // Setting the flag and clearing it in the same frame sends a single short pulse to the
+        // Setting the flag and clearing it a frame later sends a single short pulse to the
         // animator.
         anim.SetBool("CameraStart", true);
+        yield return null;
         anim.SetBool("CameraStart", false);
     }
 

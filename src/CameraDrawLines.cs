@@ -19,8 +19,8 @@ public class CameraDrawLines : MonoBehaviour
             {
                 // Each segment gets its own Begin/End, and the inner loop sends the same segment
                 // twice.
-                GL.Begin(GL.LINES);
                 lineMat.SetPass(0);
+                GL.Begin(GL.LINES);
                 for (int j = 0; j < 2; j++)
                 {
                     GL.Color(new Color(lineMat.color.r, lineMat.color.g, lineMat.color.b, lineMat.color.a));

@@ -20,4 +20,9 @@ public class DisplacementCamera : MonoBehaviour {
 	void Update ()
 	{
 	}
+
+	void OnDestroy()
+	{
+		RenderTexture.ReleaseTemporary(rt);
+	}
 }

@@ -32,9 +32,10 @@ public class FinishLevelMenu : MonoBehaviour
 		if (LevelList.Instance.LevelIsOpen(LevelList.Instance.CurrentLevel() + 1))
 		{
 			nextLevelButton.interactable = true;
-			// A new listener is added each time a level finishes, so repeated finishes on this
-			// menu stack up the handlers.
-			nextLevelButton.onClick.AddListener((() => LoadNextLevel()));
+			// The listener is removed before it is added, so repeated finishes on this menu keep
+			// a single handler.
+			nextLevelButton.onClick.RemoveListener(LoadNextLevel);
+			nextLevelButton.onClick.AddListener(LoadNextLevel);
 		}
 		else
 		{

@@ -60,11 +60,11 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
     }
 
     /// <summary>
-    /// Sending the app to the background opens the paused in-game menu.
+    /// Sending the app to the background during a level opens the paused in-game menu.
     /// </summary>
     void OnApplicationPause(bool pauseStatus)
     {
-        if (pauseStatus)
+        if (pauseStatus && InGame())
         {
             DoInGameMenu();
         }

@@ -27,4 +27,9 @@ public class RenderTextureQuad : MonoBehaviour
     {
         
     }
+
+    void OnDestroy()
+    {
+        texture.Release();
+    }
 }

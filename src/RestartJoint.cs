@@ -25,7 +25,8 @@ public class RestartJoint : MonoBehaviour
 	}
 
     /// <summary>
-    /// Rebuilds the spring joint on restart, copying its settings from the one cached in Awake.
+    /// Rebuilds the spring joint on restart, copying its settings from the cached one, which the new
+    /// joint then replaces.
     /// </summary>
     void OnRestartLevel()
     {
@@ -41,6 +42,7 @@ public class RestartJoint : MonoBehaviour
         newJoint.anchor = joint.anchor;
         newJoint.connectedAnchor = joint.connectedAnchor;
         newJoint.breakForce = joint.breakForce;
+        joint = newJoint;
         
         // The body starts again at rest.
         GetComponent<Rigidbody2D>().velocity = Vector2.zero;

@@ -44,7 +44,7 @@ public class ShockWavePool : MonoBehaviourSingleton<ShockWavePool>
 	{
 		foreach (GameObject fx in MonoBehaviourSingleton<ShockWavePool>.Instance.pool)
 		{
-			if (fx.activeInHierarchy)
+			if (fx != null && fx.activeInHierarchy)
 			{
 				fx.SetActive(false);
 			}

@@ -389,6 +389,7 @@ public class JobTests : GameTest
     public void CameraEffectsBodiesAndPoolsDoTheirPart()
     {
         Level();
+        Assert.True(Get<Animator>("Main Camera").GetBool("CameraStart"));
         var displacement = Get<DisplacementCamera>("DisplacementCamera");
         Assert.Equal(540, displacement.rt.width);
         Assert.Same(displacement.rt, Get<Displacements>("Main Camera").mat.GetTexture("_DisplacementTex"));
@@ -400,6 +401,7 @@ public class JobTests : GameTest
         swing.transform.position = new Vector3(2f, 0f);
         Run("frames 1");
         Assert.Equal(new Vector3(1f, 0f), swing.transform.position);
+        Assert.False(Get<Animator>("Main Camera").GetBool("CameraStart"));
         EventManager.TriggerEvent("RestartLevel");
         Run("frames 1");
         Assert.False(joint);
@@ -415,5 +417,8 @@ public class JobTests : GameTest
         Assert.Equal(2, pool.childCount);
         Assert.Equal(0.3f, pool.GetChild(0).GetChild(0).localScale.x);
         Assert.Same(ShockWavePool.Instance, Object.FindObjectsOfType(typeof(ShockWavePool)).Single());
+
+        Run("click Restart", "frames 1");
+        Assert.False(displacement.rt.IsCreated());
     }
 }

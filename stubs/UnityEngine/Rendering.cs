@@ -130,9 +130,13 @@ namespace UnityEngine
 
     public enum RenderTextureFormat { Default }
 
+    /// <summary>
+    /// Created when made, until released.
+    /// </summary>
     public class RenderTexture : Texture
     {
         public readonly int width, height;
+        bool released;
 
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
 
@@ -140,6 +144,12 @@ namespace UnityEngine
         {
             return new RenderTexture(width, height, depth);
         }
+
+        public static void ReleaseTemporary(RenderTexture temp) { temp.Release(); }
+
+        public void Release() { released = true; }
+
+        public bool IsCreated() { return !released; }
     }
 
     public static class GL
