@@ -419,6 +419,6 @@ public class JobTests : GameTest
         Assert.Same(ShockWavePool.Instance, Object.FindObjectsOfType(typeof(ShockWavePool)).Single());
 
         Run("click Restart", "frames 1");
-        Assert.False(displacement.rt.IsCreated());
+        Assert.False(displacement.rt);
     }
 }

@@ -130,13 +130,9 @@ namespace UnityEngine
 
     public enum RenderTextureFormat { Default }
 
-    /// <summary>
-    /// Created when made, until released.
-    /// </summary>
     public class RenderTexture : Texture
     {
         public readonly int width, height;
-        bool released;
 
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
 
@@ -145,11 +141,12 @@ namespace UnityEngine
             return new RenderTexture(width, height, depth);
         }
 
-        public static void ReleaseTemporary(RenderTexture temp) { temp.Release(); }
+        /// <summary>
+        /// No pool keeps it: a released temporary texture is destroyed.
+        /// </summary>
+        public static void ReleaseTemporary(RenderTexture temp) { DestroyImmediate(temp); }
 
-        public void Release() { released = true; }
-
-        public bool IsCreated() { return !released; }
+        public void Release() { }
     }
 
     public static class GL
