@@ -19,7 +19,7 @@ public class Ball : MonoBehaviour
     SpriteRenderer spriteRenderer;
     ParticleSystem particles;
 
-    Collider2D ccollider;
+    Collider2D circleCollider;
 
     float defaultLinearDrag;
 
@@ -33,7 +33,7 @@ public class Ball : MonoBehaviour
         spriteRenderer = GetComponent<SpriteRenderer>();
         rb = GetComponent<Rigidbody2D>();
         particles = GetComponentInChildren<ParticleSystem>();
-        ccollider = GetComponent<CircleCollider2D>();
+        circleCollider = GetComponent<CircleCollider2D>();
 
         // The prefab's physics values are stored once here so SetDefaultPhysics can undo any
         // runtime changes when the ball is reused.
@@ -73,7 +73,7 @@ public class Ball : MonoBehaviour
         Stared = false;
         particles.Pause();
         particles.transform.localPosition = Vector3.zero;
-        ccollider.enabled = true;
+        circleCollider.enabled = true;
         // Stops any fade-out still running from the last Disable so it cannot deactivate the
         // reused ball.
         StopAllCoroutines();
@@ -263,7 +263,7 @@ public class Ball : MonoBehaviour
 
     public void Disable(float fadeSpeed)
     {
-        ccollider.enabled = false;
+        circleCollider.enabled = false;
         rb.gravityScale = 0;
         particles.Stop();
         StartCoroutine(DisableCoroutine(fadeSpeed));

@@ -77,7 +77,7 @@ public class DestroyBall : MonoBehaviour
 		num = pGon.GetTotalPointCount();
 		
 		MeshFilter mf = GetComponent<MeshFilter>();
-		Mesh meshh = new Mesh();
+		Mesh mesh = new Mesh();
 		
 		Vector2[] vertices = pGon.points;
 		Vector3[] newVertices = new Vector3[num];
@@ -97,15 +97,15 @@ public class DestroyBall : MonoBehaviour
 		Triangulator tr = new Triangulator (vertices);
 		int[] indices = tr.Triangulate();
 		
-		meshh.vertices = newVertices;
-		meshh.triangles = indices;
+		mesh.vertices = newVertices;
+		mesh.triangles = indices;
 		// UVs are the raw collider coordinates, so the texture tiles in local units before the
 		// tiling and offset are applied.
-		meshh.uv = vertices;
-		meshh.normals = newVertices;
+		mesh.uv = vertices;
+		mesh.normals = newVertices;
 		
 		// Assign back to mesh filter
-		mf.mesh = meshh;
+		mf.mesh = mesh;
 		dirty = false;
 	}
 
