@@ -47,9 +47,9 @@ public class BallsPool : MonoBehaviourSingleton<BallsPool>
         }
         else
         {
-            GameObject balll = GameObject.Instantiate(MonoBehaviourSingleton<BallsPool>.Instance.ballPrefab, Vector3.zero, Quaternion.identity) as GameObject;
-            balll.transform.parent = MonoBehaviourSingleton<BallsPool>.Instance.transform;
-            b = balll.GetComponent<Ball>();
+            GameObject ballObject = GameObject.Instantiate(MonoBehaviourSingleton<BallsPool>.Instance.ballPrefab, Vector3.zero, Quaternion.identity);
+            ballObject.transform.parent = MonoBehaviourSingleton<BallsPool>.Instance.transform;
+            b = ballObject.GetComponent<Ball>();
             MonoBehaviourSingleton<BallsPool>.Instance.balls.Add(b);
         }
 

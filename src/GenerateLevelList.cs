@@ -11,7 +11,7 @@ public class GenerateLevelList : MonoBehaviour
 		// parses the name back when clicked.
 		for (int i = 1; i <= LevelList.Instance.LevelCount(); i++)
 		{
-			LevelLoadButton newLvlBtn = Instantiate(selectLevelButtonPrefab) as LevelLoadButton;
+			LevelLoadButton newLvlBtn = Instantiate(selectLevelButtonPrefab);
 			newLvlBtn.gameObject.transform.SetParent(transform, false);
 			newLvlBtn.gameObject.name = i.ToString();
 			newLvlBtn.transform.localScale = Vector3.one;

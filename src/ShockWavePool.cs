@@ -26,7 +26,7 @@ public class ShockWavePool : MonoBehaviourSingleton<ShockWavePool>
 
 		if (!fx)
 		{
-			fx = Instantiate(MonoBehaviourSingleton<ShockWavePool>.Instance.ShockWavePrefab, pos, Quaternion.identity) as GameObject;
+			fx = Instantiate(MonoBehaviourSingleton<ShockWavePool>.Instance.ShockWavePrefab, pos, Quaternion.identity);
 			fx.transform.parent = MonoBehaviourSingleton<ShockWavePool>.Instance.transform;
 			MonoBehaviourSingleton<ShockWavePool>.Instance.pool.Add(fx);
 		}
