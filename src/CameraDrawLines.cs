@@ -23,7 +23,7 @@ public class CameraDrawLines : MonoBehaviour
                 GL.Begin(GL.LINES);
                 for (int j = 0; j < 2; j++)
                 {
-                    GL.Color(new Color(lineMat.color.r, lineMat.color.g, lineMat.color.b, lineMat.color.a));
+                    GL.Color(lineMat.color);
                     GL.Vertex3(collider.points[i - 1].x, collider.points[i - 1].y, zPos);
                     GL.Vertex3(collider.points[i].x, collider.points[i].y, zPos);
                 }

@@ -29,9 +29,7 @@ public class ConfigMenuController : MonoBehaviour
 			openAllButton.gameObject.SetActive(false);
 		}
 		// Music defaults to on when no preference is stored.
-		bool tog = PlayerPrefs.GetInt("Music", 1) == 0 ? false : true;
-
-		musicToggle.isOn = tog;
+		musicToggle.isOn = PlayerPrefs.GetInt("Music", 1) != 0;
 	}
 
 	public void HideNoADButton()

@@ -49,10 +49,7 @@ public class LevelList : MonoBehaviourSingleton<LevelList>
 	/// </summary>
 	public int LevelStarsCount(int l)
 	{
-		string lvlstr = levels[l - 1];
-		int count = PlayerPrefs.GetInt(lvlstr, 0);
-		
-		return count;
+		return PlayerPrefs.GetInt(levels[l - 1], 0);
 	}
 
 	public int TotalScore()
@@ -61,8 +58,7 @@ public class LevelList : MonoBehaviourSingleton<LevelList>
 
 		foreach (var lvl in levels)
 		{
-			var v = PlayerPrefs.GetInt(lvl, 0);
-			score += v;
+			score += PlayerPrefs.GetInt(lvl, 0);
 		}
 
 		return score;
@@ -70,16 +66,15 @@ public class LevelList : MonoBehaviourSingleton<LevelList>
 
 	public int TotalCompletedLevels()
 	{
-		int modifier = 0;
+		int completed = 0;
 
 		foreach (var lvl in levels)
 		{
-			var v = PlayerPrefs.GetInt(lvl, 0);
-			if (v > 0)
-				modifier ++;
+			if (PlayerPrefs.GetInt(lvl, 0) > 0)
+				completed ++;
 		}
 
-		return modifier;
+		return completed;
 	}
 
 	public bool IsCompleted(int l)
@@ -91,8 +86,7 @@ public class LevelList : MonoBehaviourSingleton<LevelList>
 		}
 		else
 		{
-			var v = PlayerPrefs.GetInt(levels[l - 1], 0);
-			if (v > 0)
+			if (PlayerPrefs.GetInt(levels[l - 1], 0) > 0)
 			{
 				return true;
 			}

@@ -188,9 +188,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
             return 1f;
         }
 
-        var c = (float)Instance.staredBucketsBall / (float)Instance.totalStaredBucketsBalls;
-
-        return c;
+        return (float)Instance.staredBucketsBall / Instance.totalStaredBucketsBalls;
     }
 
     /// <summary>

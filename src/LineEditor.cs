@@ -69,9 +69,7 @@ public class LineEditor : MonoBehaviour
         // Re-read every frame from the "lineType" pref, which is 0 (Default) when unset.
         drawLineType = GetLineType();
 
-        var inputP = Input.mousePosition;
-        
-        var endPoint = (Vector2)Camera.main.ScreenToWorldPoint(inputP);
+        var endPoint = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
         if (!currentParticles || !currentParticles.isPlaying)
         {
@@ -129,9 +127,7 @@ public class LineEditor : MonoBehaviour
 
     GameObject GetLineCollider()
     {
-        GameObject go = null; 
-        go = Instantiate(colliderPrefab[(int) drawLineType]);
-        return go;
+        return Instantiate(colliderPrefab[(int)drawLineType]);
     }
 
     ParticleSystem GetParticleSystem()

@@ -16,10 +16,9 @@ public class RenderTextureQuad : MonoBehaviour
         rend.material.mainTexture = texture;
 
         float height = Camera.main.orthographicSize * 2.0f;
-        float width;
         // Fills the orthographic view. Example: size 5 on a 1080x1920 screen gives 10 high and 10
         // / 1920 * 1080 = 5.625 wide.
-        width = height / (float)Screen.height * (float)Screen.width;
+        float width = height / Screen.height * Screen.width;
         transform.localScale = new Vector3(width, height, 1);
     }
 

@@ -60,8 +60,7 @@ public class SelectLineTypeMenuButton : MonoBehaviour
         var starsCount = 0;
         foreach(var levelName in MonoBehaviourSingleton<LevelList>.Instance.Levels)
         {
-            var levelStars = PlayerPrefs.GetInt(levelName, 0);
-            starsCount += levelStars;
+            starsCount += PlayerPrefs.GetInt(levelName, 0);
         }
 
         return starsCount;

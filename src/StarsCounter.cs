@@ -22,8 +22,7 @@ public class StarsCounter : MonoBehaviour
 		// Adds up the stars stored under each level's scene name.
 		foreach (string lvl in LevelList.Instance.Levels)
 		{
-			var v = PlayerPrefs.GetInt(lvl, 0);
-			s += v;
+			s += PlayerPrefs.GetInt(lvl, 0);
 		}
 
 		return s;
