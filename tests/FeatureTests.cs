@@ -9,9 +9,9 @@ using UnityStandardAssets.ImageEffects;
 using Xunit;
 
 /// <summary>
-/// One test a job of JOBS.md, through the host's scenes and commands.
+/// One test for each thing the game offers, through the host's scenes and commands.
 /// </summary>
-public class JobTests : GameTest
+public class FeatureTests : GameTest
 {
     static readonly Color Blue = new Color(0f, 0f, 1f);
 
